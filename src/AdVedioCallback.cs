@@ -50,7 +50,9 @@ public class AdVedioCallBack : MonoBehaviour
                     }
                     else if(callback!=null)
                     {
-                        callback();
+                        Action action = callback;
+                        callback = null;
+                        action();
                     }
                     break;
                 default:

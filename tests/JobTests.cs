@@ -116,6 +116,8 @@ public class JobTests
         // the "0" answer cleared the bool callback, so the plain one runs now
         Adunion4Unity.Instance.ShowVideoAd("14");
         Assert.Equal(1, runs);
+        Adunion4Unity.Instance.ShowVideoAd("14");    // a used reward is not granted again
+        Assert.Equal(1, runs);
         AdVedioCallBack.Instance.SetCallback((bool ok) => watched = ok);
         Adunion4Unity.Instance.ShowVideoAd("14");
         Assert.True(watched);
