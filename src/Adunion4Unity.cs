@@ -8,7 +8,7 @@ using UnityEngine.SocialPlatforms.GameCenter;
 public class Adunion4Unity
 {
     private static Adunion4Unity mInstance;
-    private readonly string AdndroidAdPackageName = "com.sdkcallsep.UnityCallOnline";
+    private readonly string AndroidAdClassName = "com.sdkcallsep.UnityCallOnline";
     private readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
     private readonly string AndroidPayClassName = "paycom.paysepnew.PayCallOnline";
     private AndroidJavaClass mAndroidAdClass;
@@ -40,7 +40,7 @@ public class Adunion4Unity
     {
         if (null == mAndroidAdClass)
         {
-            this.mAndroidAdClass = new AndroidJavaClass(AdndroidAdPackageName);
+            this.mAndroidAdClass = new AndroidJavaClass(AndroidAdClassName);
         }
 
         if (null == mAndroidPayClass)
