@@ -50,10 +50,9 @@ public class Adunion4Unity
 
         if (null == mActivity)
         {
-            AndroidJavaClass tmp = new AndroidJavaClass(UnityPlayerName);
-            using (tmp)
+            using (AndroidJavaClass unityPlayer = new AndroidJavaClass(UnityPlayerName))
             {
-                this.mActivity = tmp.GetStatic<AndroidJavaObject>("currentActivity");
+                this.mActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
             }
         }
 
