@@ -264,7 +264,7 @@ public class AdVedioCallBack : MonoBehaviour
             PlayerPrefs.SetInt(gunList[CurState], CurGunState);
         }
 
-        if (CurState <= 2)
+        if (CurState < gunList.Length)
         {     
             Adunion4Unity.Instance.ShowVideoIcon(Adunion4Unity.IconType.getGun_Icon);
         }

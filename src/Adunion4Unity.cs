@@ -304,7 +304,7 @@ public class Adunion4Unity
 
             case IconType.getGun_Icon:
 
-                if (AdVedioCallBack.Instance.CurState >= 3) return;
+                if (AdVedioCallBack.Instance.CurState >= AdVedioCallBack.Instance.gunList.Length) return;
 
                 this.ShowVideoIcon(AdVedioCallBack.Instance.gunList[AdVedioCallBack.Instance.CurState] + AdVedioCallBack.Instance.CurGunState, "14", 1, 99, 402, 210, false);
                 AdVedioCallBack.Instance.SetCallback(AdVedioCallBack.Instance.VideoReward_GetGun);
